@@ -101,9 +101,14 @@ public static class Host
 		Engine.Step();
 	}
 
-	// Whether the HUD's source for that clip plays.
+	// The HUD's source for that clip.
+	public static AudioSource Source(string clip)
+	{
+		return GameObject.FindGameObjectWithTag("HUDCamera").GetComponents<AudioSource>().First(s => s.clip.name == clip);
+	}
+
 	public static bool Playing(string clip)
 	{
-		return GameObject.FindGameObjectWithTag("HUDCamera").GetComponents<AudioSource>().Any(s => s.clip != null && s.clip.name == clip && s.isPlaying);
+		return Source(clip).isPlaying;
 	}
 }

@@ -1,3 +1,4 @@
+using System.Linq;
 using UnityEngine;
 using Xunit;
 
@@ -15,6 +16,15 @@ public abstract class GameTest
 		StaticVariables.soundsEnabled = true;
 		StaticVariables.Rateus_count = 0;
 		GameMenu.show = false;
+	}
+
+	// Points each public GameObject field that is still empty at the object of that name, made if none.
+	protected static void Fill(object behaviour)
+	{
+		foreach (var f in behaviour.GetType().GetFields().Where(f => f.FieldType == typeof(GameObject) && f.GetValue(behaviour) == null))
+		{
+			f.SetValue(behaviour, GameObject.Find(f.Name) ?? Host.Make(f.Name));
+		}
 	}
 
 	// The T-Rex as a level holds it, with its attack trigger.
@@ -37,5 +47,10 @@ public abstract class GameTest
 		Host.Add<Animation>(c);
 		Host.Add<MovementAI>(c, m => m.PointsOnDeath = points);
 		return c;
+	}
+
+	protected static health_enemy Enemy(GameObject creature, GameObject rex)
+	{
+		return Host.Add<health_enemy>(creature, h => { h.red = Host.Make("red"); h.sideCam = Host.Make("side"); h.player = rex; });
 	}
 }

@@ -8,13 +8,7 @@ public class LevelTests : GameTest
 	static LevelUnlocker Selection()
 	{
 		Host.Hud();
-		return Host.Add<LevelUnlocker>(Host.Make("unlocker"), u =>
-		{
-			foreach (var f in typeof(LevelUnlocker).GetFields().Where(f => f.FieldType == typeof(GameObject)))
-			{
-				f.SetValue(u, Host.Make(f.Name));
-			}
-		});
+		return Host.Add<LevelUnlocker>(Host.Make("unlocker"), Fill);
 	}
 
 	// Scene1 as levelHandler sees it: each of its objects named after its field.
@@ -31,10 +25,7 @@ public class LevelTests : GameTest
 		}
 		Host.Add<levelHandler>(Host.Make("handler"), h =>
 		{
-			foreach (var f in typeof(levelHandler).GetFields().Where(f => f.FieldType == typeof(GameObject)))
-			{
-				f.SetValue(h, GameObject.Find(f.Name) ?? Host.Make(f.Name));
-			}
+			Fill(h);
 			h.allthings = new[] { Host.Make("thing") };
 		});
 	}

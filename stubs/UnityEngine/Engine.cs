@@ -12,8 +12,6 @@ namespace UnityEngine
 {
 	public static class Engine
 	{
-		public const float FrameSeconds = 0.02f;
-
 		internal static readonly List<GameObject> objects = new List<GameObject>();
 		internal static readonly List<Routine> routines = new List<Routine>();
 		private static readonly Dictionary<string, Action> builders = new Dictionary<string, Action>();
@@ -48,7 +46,7 @@ namespace UnityEngine
 			{
 				inFrame = true;
 				frame++;
-				Time.deltaTime = FrameSeconds * Time.timeScale;
+				Time.deltaTime = 0.02f * Time.timeScale;
 				Time.clock += 0.02 * Time.timeScale;
 				foreach (MonoBehaviour b in Behaviours())
 				{

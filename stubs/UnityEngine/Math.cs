@@ -24,11 +24,6 @@ namespace UnityEngine
 		{
 			return new Vector2(v.x, v.y);
 		}
-
-		public override string ToString()
-		{
-			return $"({x:F2}, {y:F2})";
-		}
 	}
 
 	public struct Vector3
@@ -87,11 +82,6 @@ namespace UnityEngine
 		public static Vector3 operator *(Vector3 a, float d) => new Vector3(a.x * d, a.y * d, a.z * d);
 		public static Vector3 operator *(float d, Vector3 a) => a * d;
 		public static Vector3 operator /(Vector3 a, float d) => new Vector3(a.x / d, a.y / d, a.z / d);
-
-		public override string ToString()
-		{
-			return $"({x:F2}, {y:F2}, {z:F2})";
-		}
 	}
 
 	public struct Quaternion

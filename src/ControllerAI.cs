@@ -63,8 +63,9 @@ public class ControllerAI : MonoBehaviour
 		}
 	}
 
-	void OnTriggerExit()
+	void OnTriggerExit(Collider other)
 	{
+		if (other.gameObject != TriggeredGameObject2) return;
 		TriggeredGameObject = null;
 		TrigGameObj_MovementAI = null;
 		healthenemy = null;

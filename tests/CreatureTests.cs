@@ -14,6 +14,12 @@ public class CreatureTests : GameTest
 		Engine.Step();
 		dino.transform.position = new Vector3(5, 0, 0);
 		Engine.Step();
+		// Scenery passing through the trigger leaves the dinosaur still targeted.
+		GameObject rock = Host.Make("rock");
+		Host.Add<Collider>(rock);
+		Engine.Step();
+		rock.SetActive(false);
+		Engine.Step();
 		ai.AttackbuttonPressed();
 		Assert.Equal(0.7f, health.health, 3);
 		Assert.False(button.activeSelf);

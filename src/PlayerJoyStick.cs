@@ -22,6 +22,7 @@ public class PlayerJoyStick : MonoBehaviour
 	private Vector3 joyDelta;
 	private Transform joyTrans;
 	private int touchToWatch = -1;
+	private int fingerToWatch = -1;
 
 	private bool isJoyStickTouched;
 
@@ -81,6 +82,7 @@ public class PlayerJoyStick : MonoBehaviour
                             isJoyStickTouched = true;
                             Debug.Log("Joystick touch status: " + isJoyStickTouched);
                             touchToWatch = i;
+                            fingerToWatch = Input.GetTouch(i).fingerId;
                             break;
                         }
 
@@ -100,7 +102,13 @@ public class PlayerJoyStick : MonoBehaviour
 
             if (isJoyStickTouched && Input.touchCount > 0)
             {
-                if (Input.GetTouch(0).position.x < Screen.width / 4)
+                // touches move up when an earlier finger lifts: find the joystick's finger again
+                touchToWatch = -1;
+                for (int i = 0; i < Input.touchCount; i++)
+                {
+                    if (Input.GetTouch(i).fingerId == fingerToWatch) touchToWatch = i;
+                }
+                if (touchToWatch >= 0 && Input.GetTouch(touchToWatch).position.x < Screen.width / 4)
                 {
                     if(!(ClickListenerAnimator.GetCurrentAnimatorStateInfo(0).nameHash == AttackState || ClickListenerAnimator.GetCurrentAnimatorStateInfo(0).nameHash == RoarThreatState)) //else do not move stick
                     {

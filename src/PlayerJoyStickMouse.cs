@@ -121,7 +121,9 @@ public class PlayerJoyStickMouse : MonoBehaviour
         
 		if(isJoyStickTouched)
 		{
-                if (Input.mousePosition.x < Screen.width / 4)
+                // on a phone the joystick's own touch counts, as in moveJoyStick
+                bool phone = Application.platform == RuntimePlatform.Android || Application.platform == RuntimePlatform.IPhonePlayer;
+                if ((phone ? TouchPosition.x : Input.mousePosition.x) < Screen.width / 4)
                 {
                     if(!(ClickListenerAnimator.GetCurrentAnimatorStateInfo(0).nameHash == AttackState || ClickListenerAnimator.GetCurrentAnimatorStateInfo(0).nameHash == RoarThreatState)) //else do not move stick
                     {

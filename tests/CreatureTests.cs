@@ -122,6 +122,37 @@ public class CreatureTests : GameTest
 	}
 
 	[Fact]
+	public void TouchJoystickFollowsItsOwnFingerWhileAnotherTouchesAndLifts()
+	{
+		GameObject rex = Rex();
+		Joystick<PlayerJoyStick>(rex);
+		Touch other = new Touch { fingerId = 0, position = new Vector2(800, 300) }, stick = new Touch { fingerId = 1, position = new Vector2(96, 160) };
+		Input.SetTouches(other, stick);
+		Engine.Step();
+		stick.position = new Vector2(144, 160);
+		Input.SetTouches(other, stick);
+		Engine.Step();
+		Assert.True(In(rex, "runFW"));
+		float x = rex.transform.position.x;
+		Input.SetTouches(stick);
+		Engine.Step();
+		Assert.True(In(rex, "runFW") && rex.transform.position.x > x);
+	}
+
+	[Fact]
+	public void MouseJoystickOnAPhoneFollowsTheStickFingerNotAnotherOne()
+	{
+		GameObject rex = Rex();
+		Joystick<PlayerJoyStickMouse>(rex);
+		Application.platform = RuntimePlatform.Android;
+		// The phone's mouse follows the other finger, on the right of the screen.
+		Input.mousePosition = new Vector3(800, 300, 0);
+		Input.SetTouches(new Touch { fingerId = 0, position = new Vector2(116, 160) }, new Touch { fingerId = 1, position = new Vector2(800, 300) });
+		Engine.Step(2);
+		Assert.True(In(rex, "walkFW") && rex.transform.position.magnitude > 0);
+	}
+
+	[Fact]
 	public void AttackHitsATriceratopsLessAndSparesDeadOrDepartedTargets()
 	{
 		Host.Hud();

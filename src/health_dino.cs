@@ -80,7 +80,7 @@ public class health_dino : MonoBehaviour {
 			}
 
 		}
-		if(bite == false )
+		else if(bite == false )
 		{
 			attackStart.SetActive(false);
 			health = health +.005f;	

@@ -278,6 +278,22 @@ public class CreatureTests : GameTest
 	}
 
 	[Fact]
+	public void ChaserTouchAloneDrainsTheRexAndShowsTheAttackUntilItStops()
+	{
+		health_dino h = RexHealth(Rex());
+		Engine.Step();
+		h.health = 3;
+		h.check_true("velociraptor");
+		Engine.Step(10);
+		Assert.Equal(2.95f, h.health, 3);
+		Assert.True(h.attackStart.activeSelf);
+		h.check_false();
+		Engine.Step();
+		Assert.False(h.attackStart.activeSelf);
+		Assert.True(h.health > 2.95f);
+	}
+
+	[Fact]
 	public void PatrolWalksRoundItsRowAndWraps()
 	{
 		Vector3[] row = { new Vector3(289.939f, -94.85542f, 1748.9f), new Vector3(-1587.784f, -94.85542f, 1449.037f), new Vector3(-1587.784f, -94.85542f, 228.8441f), new Vector3(-899.2123f, -94.85542f, 1033.868f) };

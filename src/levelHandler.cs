@@ -34,6 +34,7 @@ public class levelHandler : MonoBehaviour {
 	public GameObject attackbutton;
 
 	public GameObject[] allthings;
+	private bool completeShown;
 
 	void Start () {
 		Time.timeScale = 1;
@@ -177,6 +178,9 @@ public class levelHandler : MonoBehaviour {
 		Debug.Log ("level statrts " +PlayerPrefs.GetInt ("leveldata"));
 	}
 	IEnumerator ShowCopmlete() {
+		// Update starts this every frame while the level is won: show it once
+		if (completeShown) yield break;
+		completeShown = true;
 		#if UNITY_ANDROID || UNITY_IPHONE
 		ConsoliAds.Instance.ShowInterstitial(3);
 		#endif

@@ -113,6 +113,10 @@ public class LevelTests : GameTest
 		Assert.Equal(!failed, h.levelCleared.activeSelf);
 		Assert.Equal(failed, h.attackbutton.activeSelf);
 		Assert.Equal(failed ? 1 : 0, Time.timeScale);
+		// Shown once: time let run again is not stopped by another wait for the panel.
+		Time.timeScale = 1;
+		Engine.Step();
+		Assert.Equal(1, Time.timeScale);
 	}
 
 	[Fact]

@@ -72,6 +72,7 @@ public class LevelUnlocker : MonoBehaviour
 			level7Unlock.SetActive (true);
 	
 		if (PlayerPrefs.GetInt ("leveldata") == 7 || PlayerPrefs.GetString ("Level_8_Unlocked") == "true") {
+			level8Unlock.SetActive (false);
 		} else
 			level8Unlock.SetActive (true);
 	}

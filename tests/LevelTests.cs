@@ -43,6 +43,7 @@ public class LevelTests : GameTest
 	public void SelectionHidesImagesAndLocksUnlockedLevels()
 	{
 		PlayerPrefs.SetString("Level_3_Unlocked", "true");
+		PlayerPrefs.SetString("Level_8_Unlocked", "true");
 		PlayerPrefs.SetInt("leveldata", 4);
 		LevelUnlocker u = Selection();
 		Engine.Step();
@@ -52,6 +53,7 @@ public class LevelTests : GameTest
 		Assert.True(u.level4Unlock.activeSelf);
 		Assert.False(u.level5Unlock.activeSelf);
 		Assert.True(u.level7Unlock.activeSelf);
+		Assert.False(u.level8Unlock.activeSelf);
 		u.unLockLevel = 7;
 		Engine.Step();
 		Assert.False(u.level7Unlock.activeSelf);

@@ -42,6 +42,7 @@ public class Timer : MonoBehaviour
     }
     public void pause()
     {
+        GetElapsedSeconds(); // the elapsed time at the pause, for queries while paused
         start_paused_seconds = Time.timeSinceLevelLoad;
         isPaused = true;
     }

@@ -48,7 +48,7 @@ public class RateUsButtons : MonoBehaviour {
     {
         PlayerPrefs.SetInt("Rated", 1);
 
-        CloseDailogBox();
+        CloseDialogBox();
     }
 
     private void NotNowClickListener(GameObject sender)
@@ -58,7 +58,7 @@ public class RateUsButtons : MonoBehaviour {
 
     private void NotNowUpClickListener(GameObject sender)
     {
-        CloseDailogBox();
+        CloseDialogBox();
     }
 
     private void FeedbackClickListener(System.Object Sender)
@@ -69,9 +69,9 @@ public class RateUsButtons : MonoBehaviour {
     }
     private void FeedbackUpClickListener(System.Object Sender)
     {
-        CloseDailogBox();
+        CloseDialogBox();
     }
-    private void CloseDailogBox()
+    private void CloseDialogBox()
     {
 
         RateUsObj.SetActive(false);

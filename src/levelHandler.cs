@@ -119,28 +119,28 @@ public class levelHandler : MonoBehaviour {
 	void Update () {
 
 		if (PlayerPrefs.GetInt ("leveldata") == 0 && one.activeSelf == false&& failed.activeSelf == false) {
-			StartCoroutine(ShowCopmlete());
+			StartCoroutine(ShowComplete());
 			PlayerPrefs.SetString("Level_2_Unlocked", "true");
 		} 
 		if (PlayerPrefs.GetInt ("leveldata") == 1 && two.activeSelf == false&& failed.activeSelf == false) {
-			StartCoroutine(ShowCopmlete());
+			StartCoroutine(ShowComplete());
 
 
 			PlayerPrefs.SetString("Level_3_Unlocked", "true");
 		} 
 		if (PlayerPrefs.GetInt ("leveldata") == 2 && one.activeSelf == false&& failed.activeSelf == false) {
-			StartCoroutine(ShowCopmlete());
+			StartCoroutine(ShowComplete());
 			
 			
 			PlayerPrefs.SetString("Level_4_Unlocked", "true");
 		} 
 		if (PlayerPrefs.GetInt ("leveldata") == 3 && one.activeSelf == false && two.activeSelf == false && four.activeSelf == false&& failed.activeSelf == false) {
-			StartCoroutine(ShowCopmlete());
+			StartCoroutine(ShowComplete());
 			
 			PlayerPrefs.SetString("Level_5_Unlocked", "true");
 		} 
 		if (PlayerPrefs.GetInt ("leveldata") == 4 && Dushman_velociraptor.activeSelf == false && Dushman_velociraptor1.activeSelf == false && failed.activeSelf == false) {
-			StartCoroutine(ShowCopmlete());
+			StartCoroutine(ShowComplete());
 					
 			PlayerPrefs.SetString("Level_6_Unlocked", "true");
 			
@@ -177,7 +177,7 @@ public class levelHandler : MonoBehaviour {
 		Application.LoadLevel (Application.loadedLevel);
 		Debug.Log ("level statrts " +PlayerPrefs.GetInt ("leveldata"));
 	}
-	IEnumerator ShowCopmlete() {
+	IEnumerator ShowComplete() {
 		// Update starts this every frame while the level is won: show it once
 		if (completeShown) yield break;
 		completeShown = true;

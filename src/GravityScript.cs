@@ -15,9 +15,9 @@ public class GravityScript : MonoBehaviour {
     // Update is called once per frame
     void Update () {
     RaycastHit hit;
-    int layerMask = 1 << 8; ;
+    int layerMask = 1 << 8;
         Vector3 position; 
-        position = new Vector3(transform.position.x, transform.position.y + range, transform.position.z); ;
+        position = new Vector3(transform.position.x, transform.position.y + range, transform.position.z);
         if (Physics.Raycast(position, transform.TransformDirection(Vector3.down), out hit, range, layerMask))
         {
             if (hit.transform.tag == "Terrain")
@@ -30,7 +30,7 @@ public class GravityScript : MonoBehaviour {
         }
         else
         {
-             position = new Vector3(transform.position.x, transform.position.y + range, transform.position.z); ;
+             position = new Vector3(transform.position.x, transform.position.y + range, transform.position.z);
             if (!Physics.Raycast(position, transform.TransformDirection(Vector3.down), out hit, range + 0.5f, layerMask))
             {
                 transform.Translate(Vector3.down* speed* Time.deltaTime);

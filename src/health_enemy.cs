@@ -224,7 +224,7 @@ public class health_enemy : MonoBehaviour {
 		yield return new WaitForSeconds(3f);
 		
 		tehealthBar = tehealthBar - .1f;
-		teeHealth.transform.localScale = new Vector3 (tehealthBar, 2, 2);;
+		teeHealth.transform.localScale = new Vector3 (tehealthBar, 2, 2);
 		yield return new WaitForSeconds(1f);
 		
 	}

@@ -49,7 +49,7 @@ public class DialogButton : MonoBehaviour
 
         px = this.transform.localScale.x;
         py = this.transform.localScale.y;
-        render = (SpriteRenderer)this.gameObject.GetComponent<SpriteRenderer>().GetComponent<Renderer>();
+        render = this.gameObject.GetComponent<SpriteRenderer>();
     }
     public void SetActive(bool s)
     {

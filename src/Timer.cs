@@ -35,7 +35,7 @@ public class Timer : MonoBehaviour
 
         reset();
         startTime = 0;
-        start = (double)Time.timeSinceLevelLoad;
+        start = Time.timeSinceLevelLoad;
         isStarted = true;
         isPaused = false;
 

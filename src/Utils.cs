@@ -43,10 +43,7 @@ public class Utils
     {
         float scaleX = obj.localScale.x;
 
-        float scaleY = obj.localScale.y;
-
         float newX = scaleX * 640f / 960f * Screen.width / Screen.height;
-        float newY = scaleY * 960f / 640f * Screen.width / Screen.height;
 
         obj.localScale = new Vector3(newX, obj.localScale.y, obj.localScale.z);
 
@@ -59,9 +56,7 @@ public class Utils
     {
         float scaleX = obj.localScale.x;
 
-        float newX = scaleX * 640f / 960f * Screen.width / Screen.height;
-
-        return newX;
+        return scaleX * 640f / 960f * Screen.width / Screen.height;
     }
     public static float getMultiObjectY(Transform obj)
     {
@@ -72,8 +67,7 @@ public class Utils
     public static float getMultiObjPosX(float x)
     {
 
-        float xPos = x * 640f / 960f * Screen.width / Screen.height;
-        return xPos;
+        return x * 640f / 960f * Screen.width / Screen.height;
     }
 
     public static bool isInternetConnected()

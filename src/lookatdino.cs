@@ -86,9 +86,8 @@ public class lookatdino : MonoBehaviour {
 	{
 		if (other.gameObject.name == "TRexPrefab") {
 				TriggeredGameObject = other.gameObject;
-				string tes = gameObject.name;
 				TrigGameObj_HEALTHDINO = TriggeredGameObject.GetComponent<health_dino>();
-				TrigGameObj_HEALTHDINO.check_true(tes);
+				TrigGameObj_HEALTHDINO.check_true(gameObject.name);
 
 
 

@@ -225,7 +225,7 @@ public class MainSelectionClickListeners : MonoBehaviour
 
     void Awake()
     {
-        Screen.sleepTimeout = -1;
+        Screen.sleepTimeout = SleepTimeout.NeverSleep;
         MainMenuButtons_transforms = Buttons.GetComponentsInChildren<Transform>(true);
 
 

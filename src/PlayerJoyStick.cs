@@ -113,7 +113,7 @@ public class PlayerJoyStick : MonoBehaviour
                     if(!(ClickListenerAnimator.GetCurrentAnimatorStateInfo(0).nameHash == AttackState || ClickListenerAnimator.GetCurrentAnimatorStateInfo(0).nameHash == RoarThreatState)) //else do not move stick
                     {
                         joyTrans.position = moveJoyStick();
-                        moveHorseWithRotation();
+                        moveDinoWithRotation();
                     }
                 }
                 else
@@ -212,7 +212,7 @@ public class PlayerJoyStick : MonoBehaviour
         }
 	}
 
-	public void moveHorseWithRotation()
+	public void moveDinoWithRotation()
 	{
         if (!StaticVariables.isDinoDead)
         {

@@ -128,7 +128,7 @@ public class PlayerJoyStickMouse : MonoBehaviour
                     if(!(ClickListenerAnimator.GetCurrentAnimatorStateInfo(0).nameHash == AttackState || ClickListenerAnimator.GetCurrentAnimatorStateInfo(0).nameHash == RoarThreatState)) //else do not move stick
                     {
                         joyTrans.position = moveJoyStick();
-                        moveHorseWithRotation();
+                        moveDinoWithRotation();
                     }
                 }
                 else 
@@ -239,7 +239,7 @@ public class PlayerJoyStickMouse : MonoBehaviour
         }
 	}
 
-	public void moveHorseWithRotation()
+	public void moveDinoWithRotation()
 	{
         if (!StaticVariables.isDinoDead)
         {

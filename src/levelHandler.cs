@@ -42,11 +42,11 @@ public class levelHandler : MonoBehaviour {
 		
 		levelCleared.SetActive (false);
 
-		int data2 = PlayerPrefs.GetInt("howMuch");
-		int data = PlayerPrefs.GetInt("leveldata");
-		Debug.Log ("level " +data);
-		PlayerPrefs.SetInt ("howMuch", data2);		
-		PlayerPrefs.SetInt ("leveldata", data);
+		int howMuch = PlayerPrefs.GetInt("howMuch");
+		int leveldata = PlayerPrefs.GetInt("leveldata");
+		Debug.Log ("level " +leveldata);
+		PlayerPrefs.SetInt ("howMuch", howMuch);		
+		PlayerPrefs.SetInt ("leveldata", leveldata);
 
 
 		one = GameObject.Find ("carnotaurus");
@@ -169,11 +169,11 @@ public class levelHandler : MonoBehaviour {
 	
 	public void nextLevel ()
 	{
-		int data;
-		int data2 = PlayerPrefs.GetInt("howMuch");
-		data = PlayerPrefs.GetInt ("leveldata");
-		PlayerPrefs.SetInt ("leveldata", data+1);
-		PlayerPrefs.SetInt ("howMuch", data2+1);
+		int leveldata;
+		int howMuch = PlayerPrefs.GetInt("howMuch");
+		leveldata = PlayerPrefs.GetInt ("leveldata");
+		PlayerPrefs.SetInt ("leveldata", leveldata+1);
+		PlayerPrefs.SetInt ("howMuch", howMuch+1);
 		Application.LoadLevel (Application.loadedLevel);
 		Debug.Log ("level statrts " +PlayerPrefs.GetInt ("leveldata"));
 	}
